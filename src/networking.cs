@@ -31,7 +31,7 @@ public class networking : MonoBehaviour
 			{
 				for (int i = 0; i < Extensions.get_length((Array)hostData); i++)
 				{
-					if (GUI.Button(new Rect(Screen.width / 2, Screen.height / 2 + 60, 100, 20), hostData[i].gameName))
+					if (GUI.Button(new Rect(Screen.width / 2, Screen.height / 2 + 60 + i * 30, 100, 20), hostData[i].gameName))
 					{
 						Network.Connect(hostData[i]);
 					}

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine and its master server: what the scripts call, plus a scene, a frame
-// loop (Engine.Frame), and input and GUI for a host.
+// Stand-in for the Unity engine and its master server: what the scripts call, a scene, a frame loop
+// (Engine.Frame), input and GUI.
 using System.Collections;
 using N = System.Numerics;
 
@@ -30,10 +30,7 @@ public struct Color
 	public float a;
 }
 
-public struct Rect
-{
-	public Rect(float x, float y, float width, float height) { }
-}
+public record struct Rect(float x, float y, float width, float height);
 
 public struct RaycastHit
 {
@@ -168,6 +165,7 @@ public static class Engine
 			Send("Update");
 			coroutines.ToList().ForEach(c => c.Step());
 			GUI.drawn.Clear();
+			GUI.rects.Clear();
 			Send("OnGUI");
 			GUI.click = null;
 			Input.last = new(Input.keys);
@@ -198,7 +196,6 @@ public static class Debug
 
 public static class Application
 {
-	// The level last asked for.
 	public static object level;
 	public static void LoadLevel(int index) => level = index;
 	public static void LoadLevel(string name) => level = name;
@@ -217,11 +214,13 @@ public static class GUI
 {
 	public static List<string> drawn = new();
 	public static string click;
+	internal static HashSet<Rect> rects = new();
 	public static void Label(Rect position, string text) => drawn.Add(text);
 	public static bool Button(Rect position, string text)
 	{
 		drawn.Add("[" + text + "]");
-		return text == click;
+		// The first button at a rect takes the click.
+		return rects.Add(position) & text == click;
 	}
 }
 

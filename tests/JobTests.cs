@@ -123,13 +123,14 @@ public class JobTests
 		Engine.Frame();
 		// Now as another program on this machine.
 		Network.isServer = false;
+		MasterServer.RegisterHost("level1", "Other Game", "");
 		GUI.click = "Refresh Hosts";
 		Engine.Frame(2);
-		Assert.Equal("[Tutorial Game]", GUI.drawn[4]);
-		GUI.click = "Tutorial Game";
+		Assert.Contains("[Tutorial Game]", GUI.drawn);
+		GUI.click = GUI.drawn[5][1..^1];
 		Engine.Frame();
 		Assert.True(Network.isClient);
 		Assert.Equal(2, GameObject.scene.Count(g => g.name == "player(Clone)"));
-		Assert.Equal("Refresh\nserver initialized\nRegistered Server\nRefresh\n1\n", log.ToString());
+		Assert.Equal("Refresh\nserver initialized\nRegistered Server\nRegistered Server\nRefresh\n2\n", log.ToString());
 	}
 }
