@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using UnityScript.Lang;
 /// <summary>
 /// Fades the logo in, holds, fades it out, then loads the scene whose build index is nextscene.
 /// </summary>

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 [Serializable]
 public class networking : MonoBehaviour
 {
@@ -29,7 +28,7 @@ public class networking : MonoBehaviour
 			}
 			if (hostData != null)
 			{
-				for (int i = 0; i < Extensions.get_length((Array)hostData); i++)
+				for (int i = 0; i < hostData.Length; i++)
 				{
 					if (GUI.Button(new Rect(Screen.width / 2, Screen.height / 2 + 60 + i * 30, 100, 20), hostData[i].gameName))
 					{
