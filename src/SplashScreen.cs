@@ -17,15 +17,10 @@ public class splashscreen : MonoBehaviour
 	}
 	public virtual IEnumerator Start()
 	{
-		int num;
-		int num2 = num = 0;
-		Color color;
-		Color color2 = color = guiObject.color;
-		float num3;
+		Color color = guiObject.color;
 		// Alpha starts at zero so the logo stays hidden during the first half-second wait.
-		color2.a = num3 = num;
-		Color color3;
-		guiObject.color = color3 = color2;
+		color.a = 0;
+		guiObject.color = color;
 		yield return new WaitForSeconds(0.5f);
 		yield return StartCoroutine_Auto(FadeGUITexture(guiObject, fadeTime, Fade.In));
 		yield return new WaitForSeconds(0.25f);
@@ -44,15 +39,10 @@ public class splashscreen : MonoBehaviour
 		while (i < 1f)
 		{
 			i += step * Time.deltaTime;
-			float num;
+			Color color = guiObject.color;
 			// Alpha peaks at 0.5, not 1.
-			float num2 = num = Mathf.Lerp(start, end, i) * 0.5f;
-			Color color;
-			Color color2 = color = guiObject.color;
-			float num3;
-			color2.a = num3 = num;
-			Color color3;
-			guiObject.color = color3 = color2;
+			color.a = Mathf.Lerp(start, end, i) * 0.5f;
+			guiObject.color = color;
 			yield return null;
 		}
 	}

@@ -29,7 +29,7 @@ public class teleport : UnityEngine.MonoBehaviour
 		{
 			UnityEngine.Vector3 normal = (this.transform.position - hit.point).normalized;
 			// Backs off charRadius toward the start; a wall 4 ahead with radius 1 lands 3 ahead.
-			this.transform.position = hit.point + (normal * (float) this.charRadius);
+			this.transform.position = hit.point + (normal * this.charRadius);
 		}
 		else
 		{
