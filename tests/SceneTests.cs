@@ -2,11 +2,11 @@ using UnityEngine;
 using Xunit;
 
 // Each test runs the example's scene. Engine state is static: the tests stay in this one class.
-public class JobTests
+public class SceneTests
 {
 	StringWriter log = new();
 
-	public JobTests()
+	public SceneTests()
 	{
 		GameObject.scene.Clear();
 		Input.axes.Clear();
