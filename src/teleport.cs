@@ -23,13 +23,13 @@ public class teleport : UnityEngine.MonoBehaviour
 	
 	public virtual void TeleportForward()
 	{
-		UnityEngine.RaycastHit hit = default(UnityEngine.RaycastHit);
+		UnityEngine.RaycastHit hit;
 		// Casts charRadius past the target so a wall just beyond it still stops the move.
 		if (UnityEngine.Physics.Raycast(this.transform.position, this.transform.forward, out hit, this.desiredDist + this.charRadius))
 		{
-			UnityEngine.Vector3 normal = (this.transform.position - hit.point).normalized;
+			UnityEngine.Vector3 back = (this.transform.position - hit.point).normalized;
 			// Backs off charRadius toward the start; a wall 4 ahead with radius 1 lands 3 ahead.
-			this.transform.position = hit.point + (normal * this.charRadius);
+			this.transform.position = hit.point + (back * this.charRadius);
 		}
 		else
 		{
